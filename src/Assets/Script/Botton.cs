@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Botton : MonoBehaviour
+{
+    public void SwitchScene()
+    {
+        UnityEngine.SceneManagement.SceneManager.LoadScene("main");
+    }
+
+}

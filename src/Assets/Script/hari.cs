@@ -1,0 +1,59 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class hari : MonoBehaviour
+{   private metoronom script;
+    private omori script2;
+
+    int houkou = 1;
+    public float time = 100f;
+   
+    public bool saisei=false;
+    public bool five=false;
+    
+
+    void Start()
+    {
+        script = GameObject.Find("Metoronom").GetComponent<metoronom>();
+        script2 = GameObject.Find("omori").GetComponent<omori>();
+        StartCoroutine("hari1");
+    }
+    IEnumerator hari1()
+    {
+        yield return new WaitUntil(() => Input.GetMouseButtonDown(0));
+        yield return new WaitForSeconds(9);
+        Debug.Log("rand = "+script.rand.ToString()+"from hari");
+    }
+    void FixedUpdate() 
+    {   
+        
+        Transform m_transform = transform;
+        Vector3 tmp = m_transform.localEulerAngles;
+        Vector3 eulerAngles = m_transform.eulerAngles;
+        float deg_z = tmp.z;
+        
+
+        if(deg_z > 40f && deg_z < 180f)
+        {
+            Debug.Log("back1");
+            houkou = -1;
+        }
+        if(deg_z < 320f && deg_z > 180f)
+        {
+            Debug.Log("back2");
+            houkou = 1;
+        }
+     
+        if(saisei)
+        {
+        m_transform.Rotate(0, 0, 80.0f/ ((60f/script2.BPM)/(1/time) )*(houkou));
+        }
+
+        if(five)
+        {
+            tmp.z =0;
+            m_transform.localEulerAngles = tmp;
+        }
+    }
+}

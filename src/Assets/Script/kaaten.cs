@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class kaaten : MonoBehaviour
+{   bool click_time = false;
+    
+
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {   
+        Vector2 hari_position = transform.position;
+        
+        if(!click_time && Input.GetMouseButton(0))
+        {   
+           
+            click_time = true;
+            
+        }
+        if(click_time)
+        {
+             if(hari_position.x<-1.5)
+             gameObject.transform.Translate(0.03f, 0, 0);
+             else if(hari_position.x>1.5)
+             gameObject.transform.Translate(-0.03f, 0, 0);
+        }
+        
+    
+    }
+}
