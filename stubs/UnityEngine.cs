@@ -131,7 +131,7 @@ namespace UnityEngine
 
         public void StartCoroutine(string methodName)
         {
-            var routine = new Engine.Routine { owner = this, steps = (IEnumerator)Engine.Call(this, methodName) };
+            var routine = new Engine.Routine { steps = (IEnumerator)Engine.Call(this, methodName) };
             Engine.routines.Add(routine);
             routine.Step();
         }
@@ -147,7 +147,6 @@ namespace UnityEngine
     {
         internal class Routine
         {
-            public MonoBehaviour owner;
             public IEnumerator steps;
             public Func<bool> ready;
 
