@@ -94,8 +94,8 @@ public class GameTests
         for (int i = 0; i < 500; i++)
         {
             Game.Do("wait 0.01");
-            float z = needle.localEulerAngles.z;
-            (low, high) = (Math.Min(low, z > 180 ? z - 360 : z), Math.Max(high, z > 180 ? z - 360 : z));
+            float z = needle.localEulerAngles.z > 180 ? needle.localEulerAngles.z - 360 : needle.localEulerAngles.z;
+            (low, high) = (Math.Min(low, z), Math.Max(high, z));
         }
         Game.Do("wait 0.1");
         Assert.Equal(new[] { 0.5, 1.5, 2.5, 3.5, 4.5 }, Ticks(pressed));
