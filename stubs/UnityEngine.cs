@@ -76,7 +76,6 @@ namespace UnityEngine
         Vector3 angles;
         public Vector3 position;
         public Vector3 localEulerAngles { get => angles; set => angles = new Vector3(Wrap(value.x), Wrap(value.y), Wrap(value.z)); }
-        public Vector3 eulerAngles => angles;
         public void Translate(float x, float y, float z) => position = new Vector3(position.x + x, position.y + y, position.z + z);
         public void Rotate(float x, float y, float z) => localEulerAngles = new Vector3(angles.x + x, angles.y + y, angles.z + z);
         static float Wrap(float degrees) => (degrees % 360f + 360f) % 360f;

@@ -28,9 +28,7 @@ public class hari : MonoBehaviour
     void FixedUpdate() 
     {   
         
-        Transform m_transform = transform;
-        Vector3 tmp = m_transform.localEulerAngles;
-        Vector3 eulerAngles = m_transform.eulerAngles;
+        Vector3 tmp = transform.localEulerAngles;
         float deg_z = tmp.z;
         
 
@@ -47,13 +45,13 @@ public class hari : MonoBehaviour
      
         if(saisei)
         {
-        m_transform.Rotate(0, 0, 80.0f/ ((60f/script2.BPM)/(1/time) )*(houkou));
+        transform.Rotate(0, 0, 80.0f/ ((60f/script2.BPM)/(1/time) )*(houkou));
         }
 
         if(five)
         {
             tmp.z =0;
-            m_transform.localEulerAngles = tmp;
+            transform.localEulerAngles = tmp;
         }
     }
 }
