@@ -22,16 +22,14 @@ public class katen_sin : MonoBehaviour
 
     IEnumerator Click1_true()
     {
-        Truereturn Truereturn1 = new Truereturn();
-        Click1 = Truereturn1.Returns(Click1);
+        Click1 = new Truereturn().Returns(Click1);
         Debug.Log("Click１はTrue");
         yield break;
         
     }
     IEnumerator Time1_true()
     {   
-        Truereturn Truereturn1 = new Truereturn();
-        Time1 = Truereturn1.Returns(Time1);
+        Time1 = new Truereturn().Returns(Time1);
         Debug.Log("Time１はTrue");
         Click1 = false;
         Debug.Log("Click1はfalse");
