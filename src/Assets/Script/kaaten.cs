@@ -12,7 +12,7 @@ public class kaaten : MonoBehaviour
     // Update is called once per frame
     void Update()
     {   
-        Vector2 hari_position = transform.position;
+        Vector2 position = transform.position;
         
         if(!click_time && Input.GetMouseButton(0))
         {   
@@ -22,9 +22,9 @@ public class kaaten : MonoBehaviour
         }
         if(click_time)
         {
-             if(hari_position.x<-1.5)
+             if(position.x<-1.5)
              gameObject.transform.Translate(0.03f, 0, 0);
-             else if(hari_position.x>1.5)
+             else if(position.x>1.5)
              gameObject.transform.Translate(-0.03f, 0, 0);
         }
         

@@ -37,23 +37,23 @@ public class katen_sin : MonoBehaviour
     }
     void Update()
     {
-        Vector2 hari_position = transform.position;
+        Vector2 position = transform.position;
 
         if(Click1)
         {
-             if(hari_position.x<-1.5)
+             if(position.x<-1.5)
              gameObject.transform.Translate(0.04f, 0, 0);
-             else if(hari_position.x>1.5)
+             else if(position.x>1.5)
              gameObject.transform.Translate(-0.04f, 0, 0);
 
         }
         
         if(Time1)
         {   
-            if(hari_position.x<0&&hari_position.x>-5)
+            if(position.x<0&&position.x>-5)
              gameObject.transform.Translate(-0.06f, 0, 0);
 
-            else if(hari_position.x>0&&hari_position.x<5)
+            else if(position.x>0&&position.x<5)
              gameObject.transform.Translate(0.06f, 0, 0);
              
         }
