@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class Button_answer : MonoBehaviour
-{   private omori script;
+{   private omori weight;
 
     public GameObject answer;
 
@@ -14,7 +14,7 @@ public class Button_answer : MonoBehaviour
 
     void Start()
     {
-        script = GameObject.Find("omori").GetComponent<omori>();
+        weight = GameObject.Find("omori").GetComponent<omori>();
         StartCoroutine("Timer");
         
     }

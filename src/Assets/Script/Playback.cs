@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class Playback : MonoBehaviour
-{   private metoronom script1;
-    private omori script2;
-    private hari script3;
-    private answer_1 script4;
+{   private metoronom metronome;
+    private omori weight;
+    private hari needle;
+    private answer_1 answerButton;
 
     public GameObject answer;
     public GameObject playbackButton;
@@ -14,10 +14,10 @@ public class Playback : MonoBehaviour
     bool fivetime = false;
     
     void Start()
-    {   script1 = GameObject.Find("Metoronom").GetComponent<metoronom>();
-        script2 = GameObject.Find("omori").GetComponent<omori>();
-        script3 = GameObject.Find("metoro's hari").GetComponent<hari>();
-        script4 = answer.GetComponent<answer_1>();
+    {   metronome = GameObject.Find("Metoronom").GetComponent<metoronom>();
+        weight = GameObject.Find("omori").GetComponent<omori>();
+        needle = GameObject.Find("metoro's hari").GetComponent<hari>();
+        answerButton = answer.GetComponent<answer_1>();
         playbackButton.SetActive(false);
 
         
@@ -31,20 +31,20 @@ public class Playback : MonoBehaviour
             CancelInvoke();
             fivetime=false;
             playpush=false;
-            script3.five=true;
-            script3.saisei=false;
+            needle.five=true;
+            needle.saisei=false;
         }
     }
 
     public void OnClick()
     {
-        if(!script4.Buttonpush && !playpush)
+        if(!answerButton.Buttonpush && !playpush)
         {
             playpush = true;
-            script3.saisei=true;
-            script3.five=false;
+            needle.saisei=true;
+            needle.five=false;
             StartCoroutine("FIVE");
-            InvokeRepeating("PlayBack",60f/(2*script2.BPM),60f/script2.BPM);
+            InvokeRepeating("PlayBack",60f/(2*weight.BPM),60f/weight.BPM);
             
         }
     }
@@ -55,7 +55,7 @@ public class Playback : MonoBehaviour
     }
     void PlayBack()
     {
-        script1.Sound();
+        metronome.Sound();
     }
     
   

@@ -11,12 +11,12 @@ public class answer_1 : MonoBehaviour
     public Text Text5;
     public bool finish=false;
     
-    metoronom script1;
-    omori script2;
+    metoronom metronome;
+    omori weight;
     void Start()
     {
-        script1 = GameObject.Find("Metoronom").GetComponent<metoronom>();
-        script2 = GameObject.Find("omori").GetComponent<omori>();
+        metronome = GameObject.Find("Metoronom").GetComponent<metoronom>();
+        weight = GameObject.Find("omori").GetComponent<omori>();
     }   
 
     public void OnClick()
@@ -38,9 +38,9 @@ public class answer_1 : MonoBehaviour
 
         Text4.text = "正解は。。。";
         yield return new WaitForSeconds(2);
-        Text4.text = (script1.rand*10).ToString()+ "BPM";
+        Text4.text = (metronome.rand*10).ToString()+ "BPM";
 
-        if(script2.BPM == script1.rand*10)
+        if(weight.BPM == metronome.rand*10)
         {
             Text5.text= "正解！！";
             finish = true;

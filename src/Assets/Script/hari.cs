@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class hari : MonoBehaviour
-{   private metoronom script;
-    private omori script2;
+{   private metoronom metronome;
+    private omori weight;
 
     int houkou = 1;
     public float time = 100f;
@@ -15,15 +15,15 @@ public class hari : MonoBehaviour
 
     void Start()
     {
-        script = GameObject.Find("Metoronom").GetComponent<metoronom>();
-        script2 = GameObject.Find("omori").GetComponent<omori>();
+        metronome = GameObject.Find("Metoronom").GetComponent<metoronom>();
+        weight = GameObject.Find("omori").GetComponent<omori>();
         StartCoroutine("hari1");
     }
     IEnumerator hari1()
     {
         yield return new WaitUntil(() => Input.GetMouseButtonDown(0));
         yield return new WaitForSeconds(9);
-        Debug.Log("rand = "+script.rand.ToString()+"from hari");
+        Debug.Log("rand = "+metronome.rand.ToString()+"from hari");
     }
     void FixedUpdate() 
     {   
@@ -45,7 +45,7 @@ public class hari : MonoBehaviour
      
         if(saisei)
         {
-        transform.Rotate(0, 0, 80.0f/ ((60f/script2.BPM)/(1/time) )*(houkou));
+        transform.Rotate(0, 0, 80.0f/ ((60f/weight.BPM)/(1/time) )*(houkou));
         }
 
         if(five)

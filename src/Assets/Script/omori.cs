@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class omori : MonoBehaviour
-{   private answer_1 script3;
-    private Playback script4;
+{   private answer_1 answerButton;
+    private Playback playback;
     
     public Button answer;
     public GameObject PlayBack;
@@ -16,8 +16,8 @@ public class omori : MonoBehaviour
     public int BPM;
 
     void Start()
-    {   script3 = answer.GetComponent<answer_1>();
-        script4 = PlayBack.GetComponent<Playback>();
+    {   answerButton = answer.GetComponent<answer_1>();
+        playback = PlayBack.GetComponent<Playback>();
         StartCoroutine("BPMtext");
         
     }
@@ -39,7 +39,7 @@ public class omori : MonoBehaviour
     void Update()
     {
         
-        if(Timeend && !script3.Buttonpush && !script4.playpush && BPM>=40&&BPM<=230)
+        if(Timeend && !answerButton.Buttonpush && !playback.playpush && BPM>=40&&BPM<=230)
         {
             if(BPM>40 && Input.GetKeyDown(KeyCode.UpArrow))
             {   

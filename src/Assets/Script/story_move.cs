@@ -7,7 +7,7 @@ public class story_move : MonoBehaviour
 {   public GameObject ans;
     public GameObject Play;
     public GameObject answer_after;
-    answer_1 script1;
+    answer_1 answerButton;
     public Text text1;
     public Text text2;
     public Text text5;
@@ -18,7 +18,7 @@ public class story_move : MonoBehaviour
 
     void Start()
     {   
-        script1 = answer_after.GetComponent<answer_1>();
+        answerButton = answer_after.GetComponent<answer_1>();
         StartCoroutine("ClickWait2");
     }
     IEnumerator ClickWait2()
@@ -42,7 +42,7 @@ public class story_move : MonoBehaviour
     }
     void Update()
     {
-        if(script1.finish && !once)
+        if(answerButton.finish && !once)
         {
             StartCoroutine("finish");
         }
