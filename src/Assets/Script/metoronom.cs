@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class metoronom : MonoBehaviour
 {   
-    bool eightminute=false, cheak = false;
+    bool timeUp=false, stopped = false;
     public AudioClip audioClip;
     AudioSource audioSource;
 
@@ -30,7 +30,7 @@ public class metoronom : MonoBehaviour
         Debug.Log("クリックで進んだMETORO");
         InvokeRepeating("Sound",2f,f);
         yield return new WaitForSeconds(7);
-        eightminute=true;
+        timeUp=true;
 
     }
     public void Sound()
@@ -38,10 +38,10 @@ public class metoronom : MonoBehaviour
         Debug.Log("ring");
     }
     void Update()
-    {   if(eightminute && !cheak)
+    {   if(timeUp && !stopped)
         {   CancelInvoke();
             Debug.Log("Invoke stop");
-            cheak=true;
+            stopped=true;
         }
         
     }
