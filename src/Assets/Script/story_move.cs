@@ -54,9 +54,9 @@ public class story_move : MonoBehaviour
         text5.text="クリックでタイトルに戻る";
         yield return new WaitUntil(() => Input.GetMouseButtonDown(0));
         
-        Sence();
+        LoadTitle();
     }
-    void Sence()
+    void LoadTitle()
     {
         UnityEngine.SceneManagement.SceneManager.LoadScene("title");
     }
