@@ -28,8 +28,8 @@ public class hari : MonoBehaviour
     void FixedUpdate() 
     {   
         
-        Vector3 tmp = transform.localEulerAngles;
-        float deg_z = tmp.z;
+        Vector3 angles = transform.localEulerAngles;
+        float deg_z = angles.z;
         
 
         if(deg_z > 40f && deg_z < 180f)
@@ -50,8 +50,8 @@ public class hari : MonoBehaviour
 
         if(five)
         {
-            tmp.z =0;
-            transform.localEulerAngles = tmp;
+            angles.z =0;
+            transform.localEulerAngles = angles;
         }
     }
 }
